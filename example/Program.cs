@@ -14,7 +14,7 @@ Show("load the first scene", $"scene {Application.loadedLevelName}, poop {Shown(
 // Taps on the pet in the first scene (normal_script), then the phone app's start.
 foreach (var part in new[] { "startobject", "front_top", "rear_top", "neck", "tail", "HEAD", "body_GEO" })
     Touch(part);
-Tap("poop_texture", () => $"poop {Shown("poop_texture")}, flies {Shown("fly_1")} {Shown("fly_2")} {Shown("fly_3")}");
+Tap("poop_texture", Poop);
 Send("Start_animations", null, Animator);
 
 // The pet's data, then the scene by its health.
@@ -54,8 +54,8 @@ for (; tries < 100 && !Find("poop_texture").GetComponent<SpriteRenderer>().enabl
 }
 var flyAt = Find("fly_1").transform.position;
 Player.Play(0.5f);
-Show($"happy loaded {tries} times", $"poop {Shown("poop_texture")}, flies {Shown("fly_1")} {Shown("fly_2")} {Shown("fly_3")}, fly_1 {flyAt} -> {Find("fly_1").transform.position}");
-Tap("poop_texture", () => $"poop {Shown("poop_texture")}, flies {Shown("fly_1")} {Shown("fly_2")} {Shown("fly_3")}, clip {Clip()}");
+Show($"happy loaded {tries} times", $"{Poop()}, fly_1 {flyAt} -> {Find("fly_1").transform.position}");
+Tap("poop_texture", () => $"{Poop()}, clip {Clip()}");
 
 // Eyes, hat light.
 Tap("box3", () => $"eyeblack {Shown("eyeblack")}, eyeblack2 {Shown("eyeblack2")}");
@@ -84,7 +84,7 @@ Player.Frame();
 Show("a phone with a gyroscope, gravity tilted", $"gyro on {Input.gyro.enabled}, Layer2 {Find("Layer2").transform.position}");
 
 // The sick pet, the screenshot, the end.
-Player.Press(Camera.main.WorldToScreenPoint(Find("body_GEO").transform.position));
+Player.Press(Scenes.Aim(Find("body_GEO")));
 Show("press body_GEO in sick1", Animator());
 Player.Release(Input.mousePosition);
 Show("release", Animator());
@@ -114,13 +114,15 @@ static void Tap(string name, Func<string> result)
 // A press, what it did, a release, what stays.
 static void Touch(string part)
 {
-    Player.Press(Camera.main.WorldToScreenPoint(Find(part).transform.position));
+    Player.Press(Scenes.Aim(Find(part)));
     Show($"press {part}", $"{Animator()}; clip {Clip()}; {Made()}");
     Player.Release(Input.mousePosition);
     Show($"release {part}", Animator());
 }
 
 static string Shown(string name) => Find(name).GetComponent<Renderer>().enabled ? "shown" : "hidden";
+
+static string Poop() => $"poop {Shown("poop_texture")}, flies {Shown("fly_1")} {Shown("fly_2")} {Shown("fly_3")}";
 
 static string Animator()
 {

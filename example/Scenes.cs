@@ -42,10 +42,13 @@ public static class Scenes
 
     public static void Tap(GameObject target)
     {
-        var point = Camera.main.WorldToScreenPoint(target.transform.position);
+        var point = Aim(target);
         Player.Press(point);
         Player.Release(point);
     }
+
+    // The screen point of the object, through the camera where it stands.
+    public static Vector3 Aim(GameObject target) => Camera.main.WorldToScreenPoint(target.transform.position);
 
     static GameObject Stage()
     {

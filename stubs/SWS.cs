@@ -46,8 +46,9 @@ namespace SWS
 
         protected void Update()
         {
-            var points = next < 0 ? null : pathContainer.GetPathPoints();
-            if (points == null || next >= points.Length)
+            if (next < 0) return;
+            var points = pathContainer.GetPathPoints();
+            if (next >= points.Length)
             {
                 next = -1;
                 return;

@@ -35,7 +35,7 @@ public class JobTests
     static Vector3 At(string name) => Find(name).transform.position;
     static string Sprite(string name) => Find(name).GetComponent<SpriteRenderer>().sprite?.name;
     static string[] Made() => UnityEngine.Object.FindObjectsOfType<delete_hearth>().Select(d => d.gameObject.GetComponent<SpriteRenderer>().sprite.name).ToArray();
-    static void Press(string name) => Player.Press(Camera.main.WorldToScreenPoint(At(name)));
+    static void Press(string name) => Player.Press(Scenes.Aim(Find(name)));
     static void Release() => Player.Release(Input.mousePosition);
 
     static void Happy(string background = "cloudy", string audio = "true")

@@ -156,7 +156,7 @@ namespace UnityEngine
     // An orthographic camera looking along z.
     public class Camera : Behaviour
     {
-        public static Camera main => Player.scene.Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault();
 
         public float orthographicSize { get; set; } = 5;
 
