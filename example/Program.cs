@@ -22,7 +22,6 @@ Send("SetIniData", "75:cloudy:hat:scarf:true:#FF8800",
     () => $"HP {TEPOBJECT.HP}, BG {TEPOBJECT.BG_Name}, clothes {TEPOBJECT.CLOTHES}, audio {TEPOBJECT.ISAUDIO}, colour {TEPOBJECT.COLOR}; scene {Application.loadedLevelName}, {Background()}, HEAD {Colour("HEAD")}");
 foreach (var hp in new[] { "80", "49", "20", "19", "1", "0", "50" })
     Send("LoadScenefromStringHP", hp, () => $"scene {Application.loadedLevelName}, audio {TEPOBJECT.ISAUDIO}");
-Player.Frame();
 Show("the happy scene's first frame (bg_changer.Start)", Background());
 
 // Backgrounds and colour.
@@ -50,7 +49,6 @@ for (; tries < 100 && !Find("poop_texture").GetComponent<SpriteRenderer>().enabl
 {
     Send("LoadScenefromStringHP", "30");
     Send("LoadScenefromStringHP", "80");
-    Player.Frame();
 }
 var flyAt = Find("fly_1").transform.position;
 Player.Play(0.5f);
@@ -61,7 +59,7 @@ Tap("poop_texture", () => $"{Poop()}, clip {Clip()}");
 Tap("box3", () => $"eyeblack {Shown("eyeblack")}, eyeblack2 {Shown("eyeblack2")}");
 Player.Play(0.6f);
 Show("half a second later", $"eyeblack {Shown("eyeblack")}, eyeblack2 {Shown("eyeblack2")} at {Find("eyeblack2").transform.rotation.eulerAngles.z:F0} degrees");
-Player.Play(2.6f);
+Player.Play(3.2f);
 Show("two seconds more", $"eyeblack {Shown("eyeblack")}, eyeblack2 {Shown("eyeblack2")} at {Find("eyeblack2").transform.rotation.eulerAngles.z:F0} degrees");
 Tap("hat", () => $"light {Shown("light")}");
 Tap("hat", () => $"light {Shown("light")}");
@@ -78,7 +76,6 @@ foreach (var tilt in new[] { new Vector3(-0.1f, -0.1f), new Vector3(0.2f, 0.1f),
 Send("Setcamera", null, () => $"orthographicSize {Camera.main.orthographicSize}");
 SystemInfo.supportsGyroscope = true;
 Send("LoadScenefromStringHP", "30");
-Player.Frame();
 Input.gyro.gravity = new Vector3(0.3f, -0.2f);
 Player.Frame();
 Show("a phone with a gyroscope, gravity tilted", $"gyro on {Input.gyro.enabled}, Layer2 {Find("Layer2").transform.position}");
@@ -102,6 +99,7 @@ static void Show(string step, string result) => Console.WriteLine($"== {step}: {
 static void Send(string message, object value, Func<string> result = null)
 {
     Find("GOD_object").SendMessage(message, value);
+    Player.Frame();
     if (result != null) Show($"send {message}({value})", result());
 }
 

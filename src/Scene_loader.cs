@@ -14,6 +14,11 @@ public class Scene_loader : MonoBehaviour {
         {
             AddShit();
         }
+        //the scene loaded by LoadScenefromHP takes the colour (bg_changer takes the background)
+        if (TEPOBJECT.COLOR != null && Application.loadedLevelName != "dead")
+        {
+            SetcolorHex (TEPOBJECT.COLOR);
+        }
     }
     // Update is called once per frame
     void Update () {
@@ -65,9 +70,6 @@ public class Scene_loader : MonoBehaviour {
 			} else {
                 Debug.Log ("Load Happy");
 				Application.LoadLevel ("happy");
-				ChangeBackground (TEPOBJECT.BG_Name);
-
-				SetcolorHex (TEPOBJECT.COLOR);
 			}
 
 		} else if (_tephp > 19) { //Sick
@@ -78,16 +80,11 @@ public class Scene_loader : MonoBehaviour {
 			} else {
                 Debug.Log ("Load sick1");
 				Application.LoadLevel ("sick1");
-				ChangeBackground (TEPOBJECT.BG_Name);
-				SetcolorHex (TEPOBJECT.COLOR);
 			}
 		} else if (_tephp > 0) { //very Sick
 			if (Application.loadedLevelName != "sick2") {
                 Debug.Log ("Load sick2");
                 Application.LoadLevel ("sick2");
-                ChangeBackground (TEPOBJECT.BG_Name);
-				SetcolorHex (TEPOBJECT.COLOR);
-
 			} else {
                 Debug.Log("No reload sick2");
                 ChangeBackground (TEPOBJECT.BG_Name);

@@ -150,6 +150,7 @@ public class boxtap_script : MonoBehaviour {
             yield return null;
 
 
+            _timer.Dispose();
             _timer = new System.Timers.Timer();
 
             _timer.Elapsed += new ElapsedEventHandler(timerTick);

@@ -28,7 +28,11 @@ public class JobTests
     }
 
     static GameObject Find(string name) => GameObject.Find(name);
-    static void Send(string message, object value = null) => Find("GOD_object").SendMessage(message, value);
+    static void Send(string message, object value = null)
+    {
+        Find("GOD_object").SendMessage(message, value);
+        Player.Frame();
+    }
     static bool Shown(string name) => Find(name).GetComponent<Renderer>().enabled;
     static Animator Pet => Find("zsiri Global_CTRL").GetComponent<Animator>();
     static AudioSource Audio => Find("GOD_object").GetComponent<AudioSource>();
@@ -41,7 +45,6 @@ public class JobTests
     static void Happy(string background = "cloudy", string audio = "true")
     {
         Send("SetIniData", $"80:{background}:hat:scarf:{audio}:#FFFFFF");
-        Player.Frame();
     }
 
     static void AssertBackground(string back, string mid, string front, string fix)
@@ -60,6 +63,7 @@ public class JobTests
     [Fact]
     public void J1_SetIniData_holds_the_data_and_loads_its_scene_background_and_colour()
     {
+        Send("LoadScenefromStringHP", "0");
         Send("SetIniData", "60:seattle:hat:scarf:false:#FF0000");
         Assert.Equal((60, "seattle", "hat:scarf", false, "#FF0000"),
             (TEPOBJECT.HP, TEPOBJECT.BG_Name, TEPOBJECT.CLOTHES, TEPOBJECT.ISAUDIO, TEPOBJECT.COLOR));
@@ -170,7 +174,6 @@ public class JobTests
         {
             Send("LoadScenefromStringHP", "30");
             Send("LoadScenefromStringHP", "80");
-            Player.Frame();
             Assert.All(parts, part => Assert.Equal(Shown("poop_texture"), Shown(part)));
             if (Shown("poop_texture")) break;
         }
@@ -200,7 +203,6 @@ public class JobTests
         {
             Send("LoadScenefromStringHP", "30");
             Send("LoadScenefromStringHP", "80");
-            Player.Frame();
             Assert.False(Shown("poop_texture"));
         }
     }
@@ -293,7 +295,6 @@ public class JobTests
     public void J9_sick_pet_stands_while_pressed()
     {
         Send("SetIniData", "30:cloudy:a:b:true:#FFFFFF");
-        Player.Frame();
         foreach (var part in new[] { "body_GEO", "HEAD" })
         {
             Press(part);
@@ -312,10 +313,15 @@ public class JobTests
         Assert.False(Shown("eyeblack"));
         Assert.True(Shown("eyeblack2"));
         Assert.InRange(Find("eyeblack2").transform.rotation.eulerAngles.z, 360 - 70 - 1, 360 - 70 + 6);
-        Player.Play(2.6f);
+        Player.Play(3.2f);
         Assert.True(Shown("eyeblack"));
         Assert.False(Shown("eyeblack2"));
         Assert.True(Math.Abs(Find("eyeblack2").transform.rotation.eulerAngles.z - 180) > 180 - 6);
+
+        // The second look lasts its 2 s too: the first look's timers are gone.
+        Scenes.Tap("box3");
+        Player.Play(1.8f);
+        Assert.True(Shown("eyeblack2"));
     }
 
     [Fact]

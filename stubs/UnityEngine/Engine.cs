@@ -272,15 +272,11 @@ namespace UnityEngine
 
     public static class Application
     {
-        public static string loadedLevelName { get; private set; }
+        public static string loadedLevelName { get; internal set; }
 
-        // Replaces the scene's objects with those of the scene builder the host registered under that name.
-        public static void LoadLevel(string name)
-        {
-            Player.scene.Clear();
-            Player.Scenes[name]();
-            loadedLevelName = name;
-        }
+        // As in Unity, the scene loads on the next frame: Player.Frame then replaces the scene's objects
+        // with those of the scene builder the host registered under that name.
+        public static void LoadLevel(string name) => Player.loading = name;
     }
 
     public static class Debug

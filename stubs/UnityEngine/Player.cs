@@ -18,10 +18,21 @@ namespace UnityEngine
         // Scene builders for Application.LoadLevel, by scene name.
         public static readonly Dictionary<string, Action> Scenes = new Dictionary<string, Action>();
 
-        // One frame: Start on each new enabled script, Update on each enabled script, then each coroutine
-        // goes on to its next yield. A script added during the frame starts in the next one.
+        // The scene that Application.LoadLevel asked for, loaded at the next frame.
+        internal static string loading;
+
+        // One frame: the scene asked for is loaded, then Start on each new enabled script, Update on each
+        // enabled script, then each coroutine goes on to its next yield. A script added during the frame
+        // starts in the next one.
         public static void Frame()
         {
+            if (loading != null)
+            {
+                scene.Clear();
+                Scenes[loading]();
+                Application.loadedLevelName = loading;
+                loading = null;
+            }
             var scripts = Object.FindObjectsOfType<MonoBehaviour>();
             foreach (var script in scripts.Where(s => s.enabled && !s.started))
             {
