@@ -373,7 +373,6 @@ public class JobTests
 
         SystemInfo.supportsGyroscope = true;
         Send("LoadScenefromStringHP", "30");
-        Player.Frame();
         Input.acceleration = Vector3.zero;
         Player.Frame();
         Assert.Equal(Vector3.zero.ToString(), At("Layer1").ToString());
