@@ -227,9 +227,10 @@ public class JobTests
         Release();
 
         int before = Made().Count(m => m == "heart_04");
+        Audio.clip = null;
         Press("HEAD");
         if (Made().Count(m => m == "heart_04") == before + 1)
-            Assert.True(!Audio.isPlaying || Audio.clip.name.StartsWith("kiss"));
+            Assert.True(Audio.clip == null || Audio.clip.name.StartsWith("kiss"));
         else
             Assert.Equal((4, true), (Pet.GetInteger("_normalTapIndex"), Pet.GetBool("_isTapped")));
     }
