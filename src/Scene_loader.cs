@@ -161,43 +161,43 @@ public class Scene_loader : MonoBehaviour {
 		TEPOBJECT.BG_Name = bgname;
 		switch (bgname.ToLower ()) {
 		case "cloudy":
-			GameObject backly1 = GameObject.Find ("Layer1");
-			GameObject backly2 = GameObject.Find ("Layer2");
-			GameObject backly3 = GameObject.Find ("Layer3");
+			GameObject backly1_cloudy = GameObject.Find ("Layer1");
+			GameObject backly2_cloudy = GameObject.Find ("Layer2");
+			GameObject backly3_cloudy = GameObject.Find ("Layer3");
 
-			backly1.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/back", typeof(Sprite)) as Sprite;
-			backly2.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/mid", typeof(Sprite)) as Sprite;
-			backly3.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/front", typeof(Sprite)) as Sprite;
+			backly1_cloudy.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/back", typeof(Sprite)) as Sprite;
+			backly2_cloudy.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/mid", typeof(Sprite)) as Sprite;
+			backly3_cloudy.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/front", typeof(Sprite)) as Sprite;
 
 
-			backly1.GetComponent<SpriteRenderer> ().enabled = true;
-			backly2.GetComponent<SpriteRenderer> ().enabled = true;
-			backly3.GetComponent<SpriteRenderer> ().enabled = true;
+			backly1_cloudy.GetComponent<SpriteRenderer> ().enabled = true;
+			backly2_cloudy.GetComponent<SpriteRenderer> ().enabled = true;
+			backly3_cloudy.GetComponent<SpriteRenderer> ().enabled = true;
 
 			TEPOBJECT.ISPARALAX = true;
 
-			backly1.GetComponent<ownParallax> ().enabled = true;
-			backly2.GetComponent<ownParallax> ().enabled = true;
-			backly3.GetComponent<ownParallax> ().enabled = true;
+			backly1_cloudy.GetComponent<ownParallax> ().enabled = true;
+			backly2_cloudy.GetComponent<ownParallax> ().enabled = true;
+			backly3_cloudy.GetComponent<ownParallax> ().enabled = true;
 
 			GameObject.Find ("zsiri Global_CTRL").GetComponent<ownParallax> ().enabled = true;
 
 			fixbg.GetComponent<SpriteRenderer> ().enabled = false;
 			break;
 		case "flower":
-			GameObject backly1_3 = GameObject.Find ("Layer1");
-			GameObject backly2_3 = GameObject.Find ("Layer2");
-			GameObject backly3_3 = GameObject.Find ("Layer3");
+			GameObject backly1_flower = GameObject.Find ("Layer1");
+			GameObject backly2_flower = GameObject.Find ("Layer2");
+			GameObject backly3_flower = GameObject.Find ("Layer3");
 
-			backly1_3.GetComponent<SpriteRenderer> ().enabled = false;
-			backly2_3.GetComponent<SpriteRenderer> ().enabled = false;
-			backly3_3.GetComponent<SpriteRenderer> ().enabled = false;
+			backly1_flower.GetComponent<SpriteRenderer> ().enabled = false;
+			backly2_flower.GetComponent<SpriteRenderer> ().enabled = false;
+			backly3_flower.GetComponent<SpriteRenderer> ().enabled = false;
 
 			TEPOBJECT.ISPARALAX = false;
 
-			backly1_3.GetComponent<ownParallax> ().enabled = false;
-			backly2_3.GetComponent<ownParallax> ().enabled = false;
-			backly3_3.GetComponent<ownParallax> ().enabled = false;
+			backly1_flower.GetComponent<ownParallax> ().enabled = false;
+			backly2_flower.GetComponent<ownParallax> ().enabled = false;
+			backly3_flower.GetComponent<ownParallax> ().enabled = false;
 
 			GameObject.Find ("zsiri Global_CTRL").GetComponent<ownParallax> ().enabled = false;
 			fixbg.GetComponent<SpriteRenderer> ().enabled = true;
@@ -205,114 +205,114 @@ public class Scene_loader : MonoBehaviour {
 
 			break;
 		case "seattle":
-			GameObject backly1_2 = GameObject.Find ("Layer1");
-			GameObject backly2_2 = GameObject.Find ("Layer2");
-			GameObject backly3_2 = GameObject.Find ("Layer3");
+			GameObject backly1_seattle = GameObject.Find ("Layer1");
+			GameObject backly2_seattle = GameObject.Find ("Layer2");
+			GameObject backly3_seattle = GameObject.Find ("Layer3");
 
-			backly1_2.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/back", typeof(Sprite)) as Sprite;
-			backly2_2.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/mid", typeof(Sprite)) as Sprite;
-			backly3_2.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/front", typeof(Sprite)) as Sprite;
+			backly1_seattle.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/back", typeof(Sprite)) as Sprite;
+			backly2_seattle.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/mid", typeof(Sprite)) as Sprite;
+			backly3_seattle.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/front", typeof(Sprite)) as Sprite;
 
 
-			backly1_2.GetComponent<SpriteRenderer> ().enabled = true;
-			backly2_2.GetComponent<SpriteRenderer> ().enabled = true;
-			backly3_2.GetComponent<SpriteRenderer> ().enabled = true;
+			backly1_seattle.GetComponent<SpriteRenderer> ().enabled = true;
+			backly2_seattle.GetComponent<SpriteRenderer> ().enabled = true;
+			backly3_seattle.GetComponent<SpriteRenderer> ().enabled = true;
 
 			TEPOBJECT.ISPARALAX = true;
 
-			backly1_2.GetComponent<ownParallax> ().enabled = true;
-			backly2_2.GetComponent<ownParallax> ().enabled = true;
-			backly3_2.GetComponent<ownParallax> ().enabled = true;
+			backly1_seattle.GetComponent<ownParallax> ().enabled = true;
+			backly2_seattle.GetComponent<ownParallax> ().enabled = true;
+			backly3_seattle.GetComponent<ownParallax> ().enabled = true;
 
 			GameObject.Find ("zsiri Global_CTRL").GetComponent<ownParallax> ().enabled = true;
 
 			fixbg.GetComponent<SpriteRenderer> ().enabled = false;
 			break;
 		case "turtleland":
-			GameObject backly1_3_2 = GameObject.Find ("Layer1");
-			GameObject backly2_3_2 = GameObject.Find ("Layer2");
-			GameObject backly3_3_2 = GameObject.Find ("Layer3");
+			GameObject backly1_turtleland = GameObject.Find ("Layer1");
+			GameObject backly2_turtleland = GameObject.Find ("Layer2");
+			GameObject backly3_turtleland = GameObject.Find ("Layer3");
 
-			backly1_3_2.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/back", typeof(Sprite)) as Sprite;
-			backly2_3_2.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/mid", typeof(Sprite)) as Sprite;
-			backly3_3_2.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/front", typeof(Sprite)) as Sprite;
+			backly1_turtleland.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/back", typeof(Sprite)) as Sprite;
+			backly2_turtleland.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/mid", typeof(Sprite)) as Sprite;
+			backly3_turtleland.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/front", typeof(Sprite)) as Sprite;
 
 
-			backly1_3_2.GetComponent<SpriteRenderer> ().enabled = true;
-			backly2_3_2.GetComponent<SpriteRenderer> ().enabled = true;
-			backly3_3_2.GetComponent<SpriteRenderer> ().enabled = true;
+			backly1_turtleland.GetComponent<SpriteRenderer> ().enabled = true;
+			backly2_turtleland.GetComponent<SpriteRenderer> ().enabled = true;
+			backly3_turtleland.GetComponent<SpriteRenderer> ().enabled = true;
 
 			TEPOBJECT.ISPARALAX = true;
 
-			backly1_3_2.GetComponent<ownParallax> ().enabled = true;
-			backly2_3_2.GetComponent<ownParallax> ().enabled = true;
-			backly3_3_2.GetComponent<ownParallax> ().enabled = true;
+			backly1_turtleland.GetComponent<ownParallax> ().enabled = true;
+			backly2_turtleland.GetComponent<ownParallax> ().enabled = true;
+			backly3_turtleland.GetComponent<ownParallax> ().enabled = true;
 
 			GameObject.Find ("zsiri Global_CTRL").GetComponent<ownParallax> ().enabled = true;
 
 			fixbg.GetComponent<SpriteRenderer> ().enabled = false;
 			break;
 		case "universe":
-			GameObject backly1_3_3 = GameObject.Find ("Layer1");
-			GameObject backly2_3_3 = GameObject.Find ("Layer2");
-			GameObject backly3_3_3 = GameObject.Find ("Layer3");
+			GameObject backly1_universe = GameObject.Find ("Layer1");
+			GameObject backly2_universe = GameObject.Find ("Layer2");
+			GameObject backly3_universe = GameObject.Find ("Layer3");
 
-			backly1_3_3.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/back", typeof(Sprite)) as Sprite;
-			backly2_3_3.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/mid", typeof(Sprite)) as Sprite;
-			backly3_3_3.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/front", typeof(Sprite)) as Sprite;
+			backly1_universe.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/back", typeof(Sprite)) as Sprite;
+			backly2_universe.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/mid", typeof(Sprite)) as Sprite;
+			backly3_universe.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/front", typeof(Sprite)) as Sprite;
 
 
-			backly1_3_3.GetComponent<SpriteRenderer> ().enabled = true;
-			backly2_3_3.GetComponent<SpriteRenderer> ().enabled = true;
-			backly3_3_3.GetComponent<SpriteRenderer> ().enabled = true;
+			backly1_universe.GetComponent<SpriteRenderer> ().enabled = true;
+			backly2_universe.GetComponent<SpriteRenderer> ().enabled = true;
+			backly3_universe.GetComponent<SpriteRenderer> ().enabled = true;
 
 			TEPOBJECT.ISPARALAX = true;
 
-			backly1_3_3.GetComponent<ownParallax> ().enabled = true;
-			backly2_3_3.GetComponent<ownParallax> ().enabled = true;
-			backly3_3_3.GetComponent<ownParallax> ().enabled = true;
+			backly1_universe.GetComponent<ownParallax> ().enabled = true;
+			backly2_universe.GetComponent<ownParallax> ().enabled = true;
+			backly3_universe.GetComponent<ownParallax> ().enabled = true;
 
 			GameObject.Find ("zsiri Global_CTRL").GetComponent<ownParallax> ().enabled = true;
 
 			fixbg.GetComponent<SpriteRenderer> ().enabled = false;
 			break;
 		case "urban":
-			GameObject backly1_3_3_2 = GameObject.Find ("Layer1");
-			GameObject backly2_3_3_2 = GameObject.Find ("Layer2");
-			GameObject backly3_3_3_2 = GameObject.Find ("Layer3");
+			GameObject backly1_urban = GameObject.Find ("Layer1");
+			GameObject backly2_urban = GameObject.Find ("Layer2");
+			GameObject backly3_urban = GameObject.Find ("Layer3");
 
-			backly1_3_3_2.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/back", typeof(Sprite)) as Sprite;
-			backly2_3_3_2.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/mid", typeof(Sprite)) as Sprite;
+			backly1_urban.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/back", typeof(Sprite)) as Sprite;
+			backly2_urban.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/paralax/" + bgname.ToLower () + "/mid", typeof(Sprite)) as Sprite;
 
 
-			backly1_3_3_2.GetComponent<SpriteRenderer> ().enabled = true;
-			backly2_3_3_2.GetComponent<SpriteRenderer> ().enabled = true;
-			backly3_3_3_2.GetComponent<SpriteRenderer> ().enabled = false;
+			backly1_urban.GetComponent<SpriteRenderer> ().enabled = true;
+			backly2_urban.GetComponent<SpriteRenderer> ().enabled = true;
+			backly3_urban.GetComponent<SpriteRenderer> ().enabled = false;
 
 			TEPOBJECT.ISPARALAX = true;
 
-			backly1_3_3_2.GetComponent<ownParallax> ().enabled = true;
-			backly2_3_3_2.GetComponent<ownParallax> ().enabled = true;
-			backly3_3_3_2.GetComponent<ownParallax> ().enabled = false;
+			backly1_urban.GetComponent<ownParallax> ().enabled = true;
+			backly2_urban.GetComponent<ownParallax> ().enabled = true;
+			backly3_urban.GetComponent<ownParallax> ().enabled = false;
 
 			GameObject.Find ("zsiri Global_CTRL").GetComponent<ownParallax> ().enabled = true;
 
 			fixbg.GetComponent<SpriteRenderer> ().enabled = false;
 			break;
 		case "zenland":
-			GameObject backly1_9 = GameObject.Find ("Layer1");
-			GameObject backly2_9 = GameObject.Find ("Layer2");
-			GameObject backly3_9 = GameObject.Find ("Layer3");
+			GameObject backly1_zenland = GameObject.Find ("Layer1");
+			GameObject backly2_zenland = GameObject.Find ("Layer2");
+			GameObject backly3_zenland = GameObject.Find ("Layer3");
 
-			backly1_9.GetComponent<SpriteRenderer> ().enabled = false;
-			backly2_9.GetComponent<SpriteRenderer> ().enabled = false;
-			backly3_9.GetComponent<SpriteRenderer> ().enabled = false;
+			backly1_zenland.GetComponent<SpriteRenderer> ().enabled = false;
+			backly2_zenland.GetComponent<SpriteRenderer> ().enabled = false;
+			backly3_zenland.GetComponent<SpriteRenderer> ().enabled = false;
 
 			TEPOBJECT.ISPARALAX = false;
 
-			backly1_9.GetComponent<ownParallax> ().enabled = false;
-			backly2_9.GetComponent<ownParallax> ().enabled = false;
-			backly3_9.GetComponent<ownParallax> ().enabled = false;
+			backly1_zenland.GetComponent<ownParallax> ().enabled = false;
+			backly2_zenland.GetComponent<ownParallax> ().enabled = false;
+			backly3_zenland.GetComponent<ownParallax> ().enabled = false;
 
 			GameObject.Find ("zsiri Global_CTRL").GetComponent<ownParallax> ().enabled = false;
 
@@ -320,19 +320,19 @@ public class Scene_loader : MonoBehaviour {
 			fixbg.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/zenland", typeof(Sprite)) as Sprite;
 			break;
 		case "piratebay":
-			GameObject backly1_7 = GameObject.Find ("Layer1");
-			GameObject backly2_7 = GameObject.Find ("Layer2");
-			GameObject backly3_7 = GameObject.Find ("Layer3");
+			GameObject backly1_piratebay = GameObject.Find ("Layer1");
+			GameObject backly2_piratebay = GameObject.Find ("Layer2");
+			GameObject backly3_piratebay = GameObject.Find ("Layer3");
 
-			backly1_7.GetComponent<SpriteRenderer> ().enabled = false;
-			backly2_7.GetComponent<SpriteRenderer> ().enabled = false;
-			backly3_7.GetComponent<SpriteRenderer> ().enabled = false;
+			backly1_piratebay.GetComponent<SpriteRenderer> ().enabled = false;
+			backly2_piratebay.GetComponent<SpriteRenderer> ().enabled = false;
+			backly3_piratebay.GetComponent<SpriteRenderer> ().enabled = false;
 
 			TEPOBJECT.ISPARALAX = false;
 
-			backly1_7.GetComponent<ownParallax> ().enabled = false;
-			backly2_7.GetComponent<ownParallax> ().enabled = false;
-			backly3_7.GetComponent<ownParallax> ().enabled = false;
+			backly1_piratebay.GetComponent<ownParallax> ().enabled = false;
+			backly2_piratebay.GetComponent<ownParallax> ().enabled = false;
+			backly3_piratebay.GetComponent<ownParallax> ().enabled = false;
 
 			GameObject.Find ("zsiri Global_CTRL").GetComponent<ownParallax> ().enabled = false;
 
@@ -340,19 +340,19 @@ public class Scene_loader : MonoBehaviour {
 			fixbg.GetComponent<SpriteRenderer> ().sprite =  Resources.Load ("backgrounds/piratebay", typeof(Sprite)) as Sprite;
 			break;
 		default:
-			GameObject backly1_4 = GameObject.Find ("Layer1");
-			GameObject backly2_4 = GameObject.Find ("Layer2");
-			GameObject backly3_4 = GameObject.Find ("Layer3");
+			GameObject backly1_default = GameObject.Find ("Layer1");
+			GameObject backly2_default = GameObject.Find ("Layer2");
+			GameObject backly3_default = GameObject.Find ("Layer3");
 
-			backly1_4.GetComponent<SpriteRenderer> ().enabled = false;
-			backly2_4.GetComponent<SpriteRenderer> ().enabled = false;
-			backly3_4.GetComponent<SpriteRenderer> ().enabled = false;
+			backly1_default.GetComponent<SpriteRenderer> ().enabled = false;
+			backly2_default.GetComponent<SpriteRenderer> ().enabled = false;
+			backly3_default.GetComponent<SpriteRenderer> ().enabled = false;
 
 			TEPOBJECT.ISPARALAX = false;
 
-			backly1_4.GetComponent<ownParallax> ().enabled = false;
-			backly2_4.GetComponent<ownParallax> ().enabled = false;
-			backly3_4.GetComponent<ownParallax> ().enabled = false;
+			backly1_default.GetComponent<ownParallax> ().enabled = false;
+			backly2_default.GetComponent<ownParallax> ().enabled = false;
+			backly3_default.GetComponent<ownParallax> ().enabled = false;
 
 			GameObject.Find ("zsiri Global_CTRL").GetComponent<ownParallax> ().enabled = false;
 
