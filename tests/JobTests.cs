@@ -386,7 +386,7 @@ public class JobTests
     public void J14_OwnSaveScreenShot_saves_a_png_in_the_album()
     {
         var file = Path.Combine(Path.GetTempPath(), "Screenshots", "TepScreenshot.png");
-        File.Delete(file);
+        if (File.Exists(file)) File.Delete(file);
         Send("OwnSaveScreenShot");
         Assert.Equal(new byte[] { 0x89, (byte)'P', (byte)'N', (byte)'G' }, File.ReadAllBytes(file).Take(4));
     }
