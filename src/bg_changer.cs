@@ -12,10 +12,9 @@ public class bg_changer : MonoBehaviour
     {
     }
 
-    // method
     public void ChangeBackground(string bgname)
     {
-        var tex = GameObject.Find("fix_bg");
+        var fixbg = GameObject.Find("fix_bg");
         TEPOBJECT.BG_Name = bgname;
         switch (bgname.ToLower())
         {
@@ -65,7 +64,7 @@ public class bg_changer : MonoBehaviour
                 <ownParallax>().enabled = false;
                 GameObject.Find("fix_bg").GetComponent<SpriteRenderer>().enabled = true;
 
-                tex.GetComponent<SpriteRenderer>().sprite = Resources.Load
+                fixbg.GetComponent<SpriteRenderer>().sprite = Resources.Load
                 ("backgrounds/flower", typeof(Sprite)) as Sprite;
                 break;
             case "seattle":
@@ -195,7 +194,7 @@ public class bg_changer : MonoBehaviour
                 GameObject.Find("fix_bg").
                 GetComponent<SpriteRenderer>().enabled = true;
 
-                tex.GetComponent<SpriteRenderer>().sprite = Resources.Load
+                fixbg.GetComponent<SpriteRenderer>().sprite = Resources.Load
                 ("backgrounds/zenland", typeof(Sprite)) as Sprite;
                 break;
             case "piratebay":
@@ -217,7 +216,7 @@ public class bg_changer : MonoBehaviour
                 GameObject.Find("fix_bg").
                 GetComponent<SpriteRenderer>().enabled = true;
 
-                tex.GetComponent<SpriteRenderer>().sprite = Resources.Load
+                fixbg.GetComponent<SpriteRenderer>().sprite = Resources.Load
                 ("backgrounds/piratebay", typeof(Sprite)) as Sprite;
                 break;
             default:
@@ -239,11 +238,11 @@ public class bg_changer : MonoBehaviour
                 GameObject.Find("fix_bg").
                 GetComponent<SpriteRenderer>().enabled = true;
 
-                tex.GetComponent<SpriteRenderer>().sprite = Resources.Load
+                fixbg.GetComponent<SpriteRenderer>().sprite = Resources.Load
                 ("backgrounds/flower", typeof(Sprite)) as Sprite;
                 break;
         }
-        tex = null;
+        fixbg = null;
         Resources.UnloadUnusedAssets();
     }
 }
