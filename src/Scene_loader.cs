@@ -25,7 +25,7 @@ public class Scene_loader : MonoBehaviour {
 		
 	}
 	//Set Data from string
-	//Format: "HP:BG_NameL:Status:Action:Auido:Color"
+	//Format: "HP:BG_Name:Status:Action:Audio:Color"
 	public void SetIniData(string input){
 		
 		//Parse data
@@ -40,8 +40,7 @@ public class Scene_loader : MonoBehaviour {
         TEPOBJECT.ISAUDIO = isaudio;
 
 
-		string color = splitedstring [5];
-        TEPOBJECT.COLOR = color;
+        TEPOBJECT.COLOR = splitedstring [5];
 		//load scene from
 		LoadScenefromHP (TEPOBJECT.HP);
 
@@ -367,9 +366,9 @@ public class Scene_loader : MonoBehaviour {
 	}
 	public void ShouldShit(string input_string){
 		
-		bool asd;
-		bool.TryParse (input_string,out asd);
-		if (asd == true) {
+		bool shouldshit;
+		bool.TryParse (input_string,out shouldshit);
+		if (shouldshit == true) {
 			TEPOBJECT.SHOULDSHIT = true;
 		} else {
 			TEPOBJECT.SHOULDSHIT = false;
