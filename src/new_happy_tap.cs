@@ -33,11 +33,11 @@ public class new_happy_tap : MonoBehaviour
         }
 
         //Pillangott hagyó effekt, amely jelenleg 3 pillangót rak le
-        SpriteRenderer render = butterfly1.AddComponent<SpriteRenderer>();
+        butterfly1.AddComponent<SpriteRenderer>();
         butterfly1.GetComponent<SpriteRenderer>().sprite = Resources.Load("backgrounds/butterfly", typeof(Sprite)) as Sprite;
-        SpriteRenderer render_2 = butterfly2.AddComponent<SpriteRenderer>();
+        butterfly2.AddComponent<SpriteRenderer>();
         butterfly2.GetComponent<SpriteRenderer>().sprite = Resources.Load("backgrounds/butterfly", typeof(Sprite)) as Sprite;
-        SpriteRenderer render_3 = butterfly3.AddComponent<SpriteRenderer>();
+        butterfly3.AddComponent<SpriteRenderer>();
         butterfly3.GetComponent<SpriteRenderer>().sprite = Resources.Load("backgrounds/butterfly", typeof(Sprite)) as Sprite;
 
         butterfly1.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
@@ -71,8 +71,7 @@ public class new_happy_tap : MonoBehaviour
     void AddHearts()
     {
         GameObject heart = new GameObject();
-        GameObject head = GameObject.Find("HEAD");
-        SpriteRenderer render = heart.AddComponent<SpriteRenderer>();
+        heart.AddComponent<SpriteRenderer>();
         if (_hearth == null)
         {
             _hearth = Resources.Load("backgrounds/heart_04", typeof(Sprite)) as Sprite;
@@ -88,7 +87,7 @@ public class new_happy_tap : MonoBehaviour
         spline.pathContainer = WaypointManager.Paths["test" + random.ToString()];
         heart.transform.position = WaypointManager.Paths["test" + random.ToString()].GetPathPoints(false)[0];
         //szivecske nemtés máshonnan
-        BoxCollider2D box = heart.AddComponent<BoxCollider2D>();
+        heart.AddComponent<BoxCollider2D>();
         heart.AddComponent<delete_hearth>();
         spline.StartMove();
     }

@@ -39,11 +39,11 @@ public class normal_script : MonoBehaviour
         GameObject butterfly2 = new GameObject();
         GameObject butterfly3 = new GameObject();
 
-        SpriteRenderer render = butterfly1.AddComponent<SpriteRenderer>();
+        butterfly1.AddComponent<SpriteRenderer>();
         butterfly1.GetComponent<SpriteRenderer>().sprite = Resources.Load("backgrounds/butterfly", typeof(Sprite)) as Sprite;
-        SpriteRenderer render_2 = butterfly2.AddComponent<SpriteRenderer>();
+        butterfly2.AddComponent<SpriteRenderer>();
         butterfly2.GetComponent<SpriteRenderer>().sprite = Resources.Load("backgrounds/butterfly", typeof(Sprite)) as Sprite;
-        SpriteRenderer render_3 = butterfly3.AddComponent<SpriteRenderer>();
+        butterfly3.AddComponent<SpriteRenderer>();
         butterfly3.GetComponent<SpriteRenderer>().sprite = Resources.Load("backgrounds/butterfly", typeof(Sprite)) as Sprite;
 
         butterfly1.transform.localScale = new Vector3(0.3f, 0.3f, 0.3f);
@@ -77,8 +77,7 @@ public class normal_script : MonoBehaviour
     void AddHearts()
     {
         GameObject heart = new GameObject();
-        GameObject head = GameObject.Find("HEAD");
-        SpriteRenderer render = heart.AddComponent<SpriteRenderer>();
+        heart.AddComponent<SpriteRenderer>();
         heart.GetComponent<SpriteRenderer>().sprite = Resources.Load("backgrounds/heart_04", typeof(Sprite)) as Sprite;
         heart.transform.localScale = new Vector3(0.1f, 0.1f, 0.1f);
 
@@ -88,7 +87,7 @@ public class normal_script : MonoBehaviour
         spline.pathContainer = WaypointManager.Paths["test" + random.ToString()];
         heart.transform.position = WaypointManager.Paths["test" + random.ToString()].GetPathPoints(false)[0];
         //szivecske nemtés máshonnan
-        BoxCollider2D box = heart.AddComponent<BoxCollider2D>();
+        heart.AddComponent<BoxCollider2D>();
         heart.AddComponent<delete_hearth>();
         spline.StartMove();
     }
@@ -127,9 +126,8 @@ public class normal_script : MonoBehaviour
                             case "head"://kiss
                                         //Fejre tapuláskor szíveket rak le effekt
                                 GameObject heart = new GameObject();
-                                GameObject GOD = GameObject.Find("GOD_object");
 
-                                SpriteRenderer render = heart.AddComponent<SpriteRenderer>();
+                                heart.AddComponent<SpriteRenderer>();
                                 heart.GetComponent<SpriteRenderer>().sprite = Resources.Load("backgrounds/heart_04", typeof(Sprite)) as Sprite;
                                 heart.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
 
@@ -139,7 +137,7 @@ public class normal_script : MonoBehaviour
                                 spline.pathContainer = WaypointManager.Paths["test" + random.ToString()];
                                 heart.transform.position = WaypointManager.Paths["test" + random.ToString()].GetPathPoints(false)[0];
                                 //szivecske nemtés máshonnan
-                                BoxCollider2D box = heart.AddComponent<BoxCollider2D>();
+                                heart.AddComponent<BoxCollider2D>();
                                 heart.AddComponent<delete_hearth>();
                                 spline.StartMove();
                                 break;
