@@ -13,12 +13,12 @@ public class new_happy_tap : MonoBehaviour
         
     }
 
-    private int stateHash1 = Animator.StringToHash("2015_03_24__1bBlink2");
-    private int stateHash2 = Animator.StringToHash("2015_03_24__1cEarmoving");
-    private int stateHash3 = Animator.StringToHash("2015_03_24__1dTailmoving");
-    private int stateHash4 = Animator.StringToHash("2015_03_24__1bBlink1");
-    private int stateHash5 = Animator.StringToHash("3sec_nothing");
-    private int stateHash6 = Animator.StringToHash("IDLE_EMPTY");
+    private int blink2State = Animator.StringToHash("2015_03_24__1bBlink2");
+    private int earMovingState = Animator.StringToHash("2015_03_24__1cEarmoving");
+    private int tailMovingState = Animator.StringToHash("2015_03_24__1dTailmoving");
+    private int blink1State = Animator.StringToHash("2015_03_24__1bBlink1");
+    private int nothingState = Animator.StringToHash("3sec_nothing");
+    private int idleEmptyState = Animator.StringToHash("IDLE_EMPTY");
 
     void Addbutterfly()
     {
@@ -108,12 +108,12 @@ public class new_happy_tap : MonoBehaviour
         {
             Animator _animator = GameObject.Find("zsiri Global_CTRL").GetComponent<Animator>();
             AnimatorStateInfo info = _animator.GetCurrentAnimatorStateInfo(0);
-            if (info.shortNameHash == stateHash1
-                || info.shortNameHash == stateHash2
-                || info.shortNameHash == stateHash3
-                || info.shortNameHash == stateHash4
-                || info.shortNameHash == stateHash5
-                || info.shortNameHash == stateHash6)
+            if (info.shortNameHash == blink2State
+                || info.shortNameHash == earMovingState
+                || info.shortNameHash == tailMovingState
+                || info.shortNameHash == blink1State
+                || info.shortNameHash == nothingState
+                || info.shortNameHash == idleEmptyState)
             {
                 Ray ray = Camera.main.ScreenPointToRay(Input.mousePosition);
                 RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction);
